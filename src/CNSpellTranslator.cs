@@ -113,7 +113,7 @@ namespace BogheApp
                 {
                     return "W";
                 }
-                else if ((i3 >= 52980) && (i3 <= 53640))
+                else if ((i3 >= 52980) && (i3 <= 53688))
                 {
                     return "X";
                 }

@@ -1,12 +1,3 @@
-using BogheApp.Streams;
-using BogheCore.Services.Contacts;
-using BogheCore.Services.Contacts.Model;
-using BogheCore.Services.MenuControle;
-using BogheCore.Services.Sessions;
-using BogheCore.Services.Sessions.Model;
-using BogheCore.WrapperAudio;
-using BogheXdm.Core.Model;
-using BogheXdm.Core.Model.ListsElement;
 using System;
 using System.Windows;
 using System.Windows.Controls;
@@ -31,6 +22,8 @@ namespace BogheApp.Screens
 
         public void ShowPannel()
         {
+            Show();
+            Activate();
         }
 
         /// <summary>

@@ -1,0 +1,6 @@
+namespace BogheCore.Services
+{
+    public interface IContactService
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using BogheCore.Services;
+
+namespace BogheApp.Services.Impl
+{
+    public class ContactService : IContactService
+    {
+    }
+}
