@@ -51,7 +51,7 @@ namespace BogheApp
             }
             Close();
 
-            if (!m_canceled)
+            if (!m_canceled && e.Error == null)
             {
                 if (m_strSaveExe.IndexOf("IMSSetup") > 0)
                 {
@@ -85,7 +85,7 @@ namespace BogheApp
                 string fileName = url.Split('/')[url.Split('/').Count() - 1];
 
                 //save to file
-                m_strSaveExe = tmpDir + "\\temp\\" + fileName;
+                m_strSaveExe = tmpDir + "\\" + fileName;
 
                 DownLoad(url, m_strSaveExe, true);
 
@@ -100,7 +100,7 @@ namespace BogheApp
         private void init()
         {
             string m_strMyDir = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
-            m_strTmpDir = m_strMyDir + "\\temp";
+            m_strTmpDir = m_strMyDir + "\\temp\\temp";
 
             DirectoryInfo folder = new DirectoryInfo(m_strTmpDir);
             try

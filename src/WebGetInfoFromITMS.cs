@@ -454,16 +454,14 @@ namespace BogheApp
             return strReq.ToString();
         }
 
-        string m_strThreadReqXml = "";
-        private void DoPostWork()
+        private void DoPostWork(object strReqXml)
         {
-            getInfoFromServer(m_strThreadReqXml);
+            getInfoFromServer((string)strReqXml);
         }
         private void DoPostThread(string strReqXml)
         {
-            m_strThreadReqXml = strReqXml;
-            System.Threading.Thread postThread = new System.Threading.Thread(new System.Threading.ThreadStart(DoPostWork));
-            postThread.Start();
+            System.Threading.Thread postThread = new System.Threading.Thread(new System.Threading.ParameterizedThreadStart(DoPostWork));
+            postThread.Start(strReqXml);
         }
 
         public void UpdateTrafficToServer(bool bAudioType,string called,string startTime,string endTime)

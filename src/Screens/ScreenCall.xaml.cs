@@ -187,11 +187,14 @@ namespace BogheApp.Screens
 		private void onKeyDown(object sender, KeyEventArgs e)
 		{
 			string strKey = e.Key.ToString();
+			// Shift with 8 or 3 types * or #, whose tones are 10 and 11.
+			if (e.KeyboardDevice.Modifiers == ModifierKeys.Shift && e.Key == Key.D8) strKey = "*";
+			if (e.KeyboardDevice.Modifiers == ModifierKeys.Shift && e.Key == Key.D3) strKey = "#";
 			if ((e.Key >= Key.D0 && e.Key <= Key.D9) || (strKey == "*") || (strKey == "#"))
 			{
-                // Key.D0 to Key.D9 print as "D0" to "D9", so dropping the first character leaves
-                // the bare digit for the tone lookup.
-                strKey = strKey.Substring(1);
+                // Key.D0 to Key.D9 print as "D0" to "D9", so their last character is the bare digit
+                // for the tone lookup, as it is for * and #.
+                strKey = strKey.Substring(strKey.Length - 1);
                 // Passes false because the TextBox inserts the typed character itself once the
                 // event is left unhandled; only the tone is played here.
                 onKeyPhone(strKey, false);
