@@ -37,7 +37,7 @@ namespace BogheApp
         }
         public string m_strFileUrl = "";
         public bool m_bForceUpgrade = false;
-        private static string m_strITMSServer = "http://appacs.ims.example:8080/ims/south";
+        private static string m_strITMSServer = "https://appacs.ims.example:8080/ims/south";
 
         public static bool ValidateServerCertificate(
         object sender,

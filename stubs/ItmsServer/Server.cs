@@ -1,5 +1,6 @@
-// Stand-in for the operator's ITMS provisioning server, which can't be had here. It listens on
-// port 8080 at /ims/south and answers, from itms.xml beside it, the requests that the client's
+// Stand-in for the operator's ITMS provisioning server, which can't be had here. It listens for
+// https on port 8080 at /ims/south, with the certificate of appacs.ims.example bound to that port
+// (under Mono: ~/.config/.mono/httplistener/8080.cer and 8080.pvk), and answers, from itms.xml beside it, the requests that the client's
 // WebGetInfoFromITMS sends, and nothing else: the sign-in, the parameters of a signed-in session,
 // the update offer, and the reports (SetParameterValuesResponse, DownloadResponse,
 // TransferComplete, call records), which it acknowledges, prints and keeps in Reports.
@@ -37,7 +38,7 @@ namespace ItmsServer
         {
             Server server = new Server(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "itms.xml"));
             server.Start();
-            Console.WriteLine("ITMS stand-in on port 8080, path /ims/south. Enter stops it.");
+            Console.WriteLine("ITMS stand-in on https port 8080, path /ims/south. Enter stops it.");
             Console.ReadLine();
             server.Stop();
         }
@@ -45,7 +46,7 @@ namespace ItmsServer
         public void Start()
         {
             HttpListener listener = new HttpListener();
-            listener.Prefixes.Add("http://+:8080/ims/south/");
+            listener.Prefixes.Add("https://+:8080/ims/south/");
             listener.Start();
             m_Listener = listener;
             new Thread(() => Serve(listener)) { IsBackground = true }.Start();
