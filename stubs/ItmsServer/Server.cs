@@ -1,9 +1,10 @@
 // Stand-in for the operator's ITMS provisioning server, which can't be had here. It listens for
 // https on port 8080 at /ims/south, with the certificate of appacs.ims.example bound to that port
-// (under Mono: ~/.config/.mono/httplistener/8080.cer and 8080.pvk), and answers, from itms.xml beside it, the requests that the client's
-// WebGetInfoFromITMS sends, and nothing else: the sign-in, the parameters of a signed-in session,
-// the update offer, and the reports (SetParameterValuesResponse, DownloadResponse,
-// TransferComplete, call records), which it acknowledges, prints and keeps in Reports.
+// (under Mono: ~/.config/.mono/httplistener/8080.cer and 8080.pvk), and answers, from itms.xml
+// beside it, the requests that the client's WebGetInfoFromITMS sends, and nothing else: the
+// sign-in, the parameters of a signed-in session, the update offer, and the reports
+// (SetParameterValuesResponse, DownloadResponse, TransferComplete, call records), which it
+// acknowledges, prints and keeps in Reports.
 using System;
 using System.Collections.Generic;
 using System.IO;
