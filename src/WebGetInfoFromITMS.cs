@@ -30,10 +30,8 @@ namespace BogheApp
 
         public WebGetInfoFromITMS()
         {
-            string hostname=Dns.GetHostName();
-            IPHostEntry echoEntry=Dns.GetHostByName(Dns.GetHostName());
-            IPAddress ipaddr = new IPAddress(echoEntry.AddressList[0].Address);
-            m_strLocalIP = ipaddr.ToString();
+            IPHostEntry hostEntry=Dns.GetHostByName(Dns.GetHostName());
+            m_strLocalIP = hostEntry.AddressList[0].ToString();
         }
         public string m_strFileUrl = "";
         public bool m_bForceUpgrade = false;
@@ -48,7 +46,7 @@ namespace BogheApp
             return sslPolicyErrors == SslPolicyErrors.None;
         }
 
-        private string encrypXmlStr(string strName)
+        private string escapeXmlStr(string strName)
         {
             strName = strName.Replace("&", "&amp;");
             strName = strName.Replace("'", "&apos;");
@@ -131,11 +129,6 @@ namespace BogheApp
                 if (instream != null) instream.Close();
                 if (response != null) response.Close();
                 if (reader != null) reader.Close();
-                reader = null;
-                requestStream = null;
-                instream = null;
-                response = null;
-                request = null;
             }
 
             return strResult;
@@ -154,7 +147,7 @@ namespace BogheApp
         string formatReqstr(string strId, string eventCode, string eventcmd, string userid,string pwd)
         {
             StringBuilder strReq = new StringBuilder();
-            pwd = encrypXmlStr(pwd);
+            pwd = escapeXmlStr(pwd);
             strReq.Append("<?xml version=\"1.0\"?>\n");
             strReq.Append("<root>\n");
             strReq.Append("<head>\n");
@@ -223,7 +216,6 @@ namespace BogheApp
                 g_strMyUserNo = strUserid;
                 g_strPassword = strPwd;
                 g_strUserId = strUserid;
-                string strGuid = GetGuid();
                 string strReq = formatReqstr("1", "1 REGISTER", "", strUserid, strPwd);
                 string strRes = getInfoFromServer(strReq);
                 if (strRes == null) return 0;
@@ -285,7 +277,7 @@ namespace BogheApp
                     }
                     g_strMyUserNo = m_strSIPAccount; 
                     strReq = formatSetValuesRes();
-                    strRes = getInfoFromServer(strReq);
+                    getInfoFromServer(strReq);
                     return 1;
                 }
             }
@@ -298,7 +290,6 @@ namespace BogheApp
         }
         public int checkUpdate(string strUserid, string strPwd)
         {
-            string strGuid = GetGuid();
             string strNeedDown="";          
             try
             {
@@ -313,7 +304,7 @@ namespace BogheApp
                 xl = xmld.GetElementsByTagName("FileUrl");
                 if (xl.Count == 0) return 0;             
                 m_strFileUrl = xl[0].InnerText;
-                if ((strNeedDown=="")) 
+                if (strNeedDown=="") 
                      return 0;
                 if (strNeedDown == "0")
                 {
@@ -322,19 +313,19 @@ namespace BogheApp
                         System.Windows.MessageBoxResult.OK) != System.Windows.MessageBoxResult.OK)
                     {
                         strReq = formatDownloadRes("1");
-                        strRes = getInfoFromServer(strReq);
+                        getInfoFromServer(strReq);
                         return 0;
                     }
                     else
                     {
                         strReq = formatDownloadRes("0");
-                        strRes = getInfoFromServer(strReq);
+                        getInfoFromServer(strReq);
                     }
                 }
                 else
                 {
                     strReq = formatDownloadRes("0");
-                    strRes = getInfoFromServer(strReq);
+                    getInfoFromServer(strReq);
                     m_bForceUpgrade = true;
                  }
                 return 1;
@@ -398,7 +389,7 @@ namespace BogheApp
         }
 
         //流量上报消息结构
-        string parseTrafficReqXml(string callType,string calling,string called,string startTime,string endTime)
+        string formatTrafficReqXml(string callType,string calling,string called,string startTime,string endTime)
         {
             StringBuilder strReq = new StringBuilder();
             strReq.Append("<?xml version=\"1.0\"?>\n");
@@ -424,7 +415,7 @@ namespace BogheApp
             strReq.Append("</Event>\n");
             strReq.Append("<UserInfo>\n");
             strReq.Append("<UserID>" + g_strUserId + "</UserID>\n");
-            strReq.Append("<Password>" + encrypXmlStr(g_strPassword) + "</Password>\n");
+            strReq.Append("<Password>" + escapeXmlStr(g_strPassword) + "</Password>\n");
             strReq.Append("</UserInfo>\n");
             strReq.Append("<ParameterList>\n");
             strReq.Append("<ParameterValueStruct>\n");
@@ -469,7 +460,7 @@ namespace BogheApp
             if (!m_bITMS) return;
             string callType = "0";
             if (!bAudioType) callType = "1";
-            string strReqXml = parseTrafficReqXml(callType, g_strMyUserNo, called, startTime, endTime);
+            string strReqXml = formatTrafficReqXml(callType, g_strMyUserNo, called, startTime, endTime);
             DoPostThread(strReqXml);
         }
     }
