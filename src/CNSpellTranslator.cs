@@ -8,9 +8,7 @@ namespace BogheApp
         public static string GetSpellCode(string CnStr)
         {
             string tempStr = "";
-            int strlength = CnStr.Length;
-            int i;
-            for (i = 0; i <= strlength - 1; i++)
+            for (int i = 0; i < CnStr.Length; i++)
             {
                 tempStr += GetCharSpellCode(CnStr.Substring(i, 1));
             }
@@ -18,114 +16,110 @@ namespace BogheApp
         }
         private static string GetCharSpellCode(string CnChar)
         {
-            byte[] ZW = Encoding.Default.GetBytes(CnChar);
-            short i1, i2;
-            long i3;
-            if (ZW.Length == 1)
+            byte[] bytes = Encoding.Default.GetBytes(CnChar);
+            if (bytes.Length == 1)
             {
                 return CnChar.ToUpper();
             }
             else
             {
-                i1 = (short)(ZW[0]);
-                i2 = (short)(ZW[1]);
-                i3 = i1 * 256 + i2;
+                int iCode = bytes[0] * 256 + bytes[1];
 
-                if ((i3 >= 45217) && (i3 <= 45252))
+                if ((iCode >= 45217) && (iCode <= 45252))
                 {
                     return "A";
                 }
-                else if ((i3 >= 45253) && (i3 <= 45760))
+                else if ((iCode >= 45253) && (iCode <= 45760))
                 {
                     return "B";
                 }
-                else if ((i3 >= 45761) && (i3 <= 46317))
+                else if ((iCode >= 45761) && (iCode <= 46317))
                 {
                     return "C";
                 }
-                else if ((i3 >= 46318) && (i3 <= 46825))
+                else if ((iCode >= 46318) && (iCode <= 46825))
                 {
                     return "D";
                 }
 
-                else if ((i3 >= 46826) && (i3 <= 47009))
+                else if ((iCode >= 46826) && (iCode <= 47009))
                 {
                     return "E";
                 }
-                else if ((i3 >= 47010) && (i3 <= 47296))
+                else if ((iCode >= 47010) && (iCode <= 47296))
                 {
                     return "F";
                 }
-                else if ((i3 >= 47297) && (i3 <= 47613))
+                else if ((iCode >= 47297) && (iCode <= 47613))
                 {
                     return "G";
                 }
-                else if ((i3 >= 47614) && (i3 <= 48118))
+                else if ((iCode >= 47614) && (iCode <= 48118))
                 {
                     return "H";
                 }
-                else if ((i3 >= 48119) && (i3 <= 49061))
+                else if ((iCode >= 48119) && (iCode <= 49061))
                 {
                     return "J";      //ji
                 }
-                else if ((i3 >= 49062) && (i3 <= 49323))
+                else if ((iCode >= 49062) && (iCode <= 49323))
                 {
                     return "K";
                 }
-                else if ((i3 >= 49324) && (i3 <= 49895))
+                else if ((iCode >= 49324) && (iCode <= 49895))
                 {
                     return "L";
                 }
-                else if ((i3 >= 49896) && (i3 <= 50370))
+                else if ((iCode >= 49896) && (iCode <= 50370))
                 {
                     return "M";
                 }
-                else if ((i3 >= 50371) && (i3 <= 50613))
+                else if ((iCode >= 50371) && (iCode <= 50613))
                 {
                     return "N";
                 }
-                else if ((i3 >= 50614) && (i3 <= 50621))
+                else if ((iCode >= 50614) && (iCode <= 50621))
                 {
                     return "O";
                 }
-                else if ((i3 >= 50622) && (i3 <= 50905))
+                else if ((iCode >= 50622) && (iCode <= 50905))
                 {
                     return "P";
                 }
 
-                else if ((i3 >= 50906) && (i3 <= 51386))
+                else if ((iCode >= 50906) && (iCode <= 51386))
                 {
                     return "Q";
                 }
-                else if ((i3 >= 51387) && (i3 <= 51445))
+                else if ((iCode >= 51387) && (iCode <= 51445))
                 {
                     return "R";
                 }
-                else if ((i3 >= 51446) && (i3 <= 52217))
+                else if ((iCode >= 51446) && (iCode <= 52217))
                 {
                     return "S";
                 }
-                else if ((i3 >= 52218) && (i3 <= 52697))
+                else if ((iCode >= 52218) && (iCode <= 52697))
                 {
                     return "T";
                 }
-                else if ((i3 >= 52698) && (i3 <= 52979))
+                else if ((iCode >= 52698) && (iCode <= 52979))
                 {
                     return "W";
                 }
-                else if ((i3 >= 52980) && (i3 <= 53688))
+                else if ((iCode >= 52980) && (iCode <= 53688))
                 {
                     return "X";
                 }
-                else if ((i3 >= 53689) && (i3 <= 54480))
+                else if ((iCode >= 53689) && (iCode <= 54480))
                 {
                     return "Y";
                 }
-                else if ((i3 >= 54481) && (i3 <= 55289))
+                else if ((iCode >= 54481) && (iCode <= 55289))
                 {
                     return "Z";
                 }
-                else return ("?");
+                else return "?";
             }
         }
     }
