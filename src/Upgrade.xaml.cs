@@ -34,9 +34,9 @@ namespace BogheApp
 
         }
 
-        void client_DownloadProgressChanged(object sender, System.Net.DownloadProgressChangedEventArgs e)
+        void client_DownloadProgressChanged(object sender, DownloadProgressChangedEventArgs e)
         {
-            int value = (int)e.ProgressPercentage;
+            int value = e.ProgressPercentage;
 
             this.progressBar1.Value = value;
             this.label1.Content = value + "%";
@@ -56,7 +56,7 @@ namespace BogheApp
                 if (m_strSaveExe.IndexOf("IMSSetup") > 0)
                 {
                     Process.Start(m_strSaveExe);
-                    System.Diagnostics.Process.GetCurrentProcess().Kill();
+                    Process.GetCurrentProcess().Kill();
                 }
             }
         }
@@ -66,26 +66,24 @@ namespace BogheApp
             DirectoryInfo folder = Directory.GetParent(savePath);
             if (!folder.Exists)
                 folder.Create();
-            WebClient wc = client;
             if (Async)
             {
-                wc.DownloadProgressChanged += new DownloadProgressChangedEventHandler(client_DownloadProgressChanged);
-                wc.DownloadFileCompleted += new AsyncCompletedEventHandler(client_DownloadFileCompleted);
-                wc.DownloadFileAsync(new Uri(downAddress), savePath);
+                client.DownloadProgressChanged += new DownloadProgressChangedEventHandler(client_DownloadProgressChanged);
+                client.DownloadFileCompleted += new AsyncCompletedEventHandler(client_DownloadFileCompleted);
+                client.DownloadFileAsync(new Uri(downAddress), savePath);
             }
             else
-                wc.DownloadFile(new Uri(downAddress), savePath);
+                client.DownloadFile(new Uri(downAddress), savePath);
         }
 
         private void DownLoadFile(string url)
         {
             try
             {
-                string tmpDir = m_strTmpDir;
                 string fileName = url.Split('/')[url.Split('/').Count() - 1];
 
                 //save to file
-                m_strSaveExe = tmpDir + "\\" + fileName;
+                m_strSaveExe = m_strTmpDir + "\\" + fileName;
 
                 DownLoad(url, m_strSaveExe, true);
 
@@ -99,8 +97,8 @@ namespace BogheApp
 
         private void init()
         {
-            string m_strMyDir = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
-            m_strTmpDir = m_strMyDir + "\\temp\\temp";
+            string strMyDir = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
+            m_strTmpDir = strMyDir + "\\temp\\temp";
 
             DirectoryInfo folder = new DirectoryInfo(m_strTmpDir);
             try
