@@ -29,10 +29,10 @@ namespace BogheApp
             labelState.Content = (bVideo ? "视频通话" : "语音通话") + (m_bCallUp ? "" : " - 呼叫失败");
         }
 
-        public void OnKeyEnter(int iV, string strText)
+        public void OnKeyEnter(int iCode, string strText)
         {
-            if (m_bCallUp) sipService.SendDTMF(iV);
-            soundService.PlayDTMF(iV);
+            if (m_bCallUp) sipService.SendDTMF(iCode);
+            soundService.PlayDTMF(iCode);
         }
 
         private void btn_dialPannel_Click(object sender, RoutedEventArgs e)

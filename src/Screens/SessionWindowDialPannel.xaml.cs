@@ -7,7 +7,7 @@ namespace BogheApp.Screens
     /// <summary>
     /// Interaction logic for SessionWindowDialPannel.xaml
     /// </summary>
-    public partial class SessionWindowDialPannel : System.Windows.Window
+    public partial class SessionWindowDialPannel : Window
     {
         /// <summary>
         /// Must be set before any key is pressed or the window closes, since both paths dereference
@@ -30,9 +30,9 @@ namespace BogheApp.Screens
         /// Keys are coded 0-9 for digits, 10 for * and 11 for #. The code reaches the session
         /// window before the symbol is echoed.
         /// </summary>
-        void OnKeyEnter(int iV, string strText)
+        void OnKeyEnter(int iCode, string strText)
         {
-            m_SessionWindow.OnKeyEnter(iV, "");
+            m_SessionWindow.OnKeyEnter(iCode, "");
             // The echo only grows; nothing here clears it while the window stays open.
             m_phoneNumber.Text += strText;
         }
